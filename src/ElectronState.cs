@@ -1,0 +1,1 @@
+public enum ElectronState { FREE, COLLECTED, RELEASED };

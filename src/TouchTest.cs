@@ -1,0 +1,8 @@
+using System;
+
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+[Obsolete]
+public class TouchTest : TouchInputModule {
+}

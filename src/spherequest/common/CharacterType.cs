@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace spherequest.common {
+	public enum CharacterType {
+		ALIEN, ROBOT, RAPPER, NONE
+	};
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace spherequest.common {
+	public interface IPausableObject {
+		void Pause();
+		void Resume();
+		
+		bool IsPaused { get; }
+	}
+}

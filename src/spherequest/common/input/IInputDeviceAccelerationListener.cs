@@ -1,0 +1,5 @@
+namespace spherequest.common.input {
+	public interface IInputDeviceAccelerationListener : IInputDeviceListener {
+		void DeviceInputAcc(float acc);
+	}
+}

@@ -1,0 +1,5 @@
+namespace spherequest.common.input {
+	public interface IInputDeviceActionButtonListener : IInputDeviceListener {
+		void ActionTriggered(ActionButtonType type);
+	}
+}

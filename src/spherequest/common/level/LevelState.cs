@@ -1,0 +1,5 @@
+namespace spherequest.common.level {
+	public enum LevelState {
+		INIT, RUNNING, PAUSED, FINISHED
+	};
+}

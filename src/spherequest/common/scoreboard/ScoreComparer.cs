@@ -1,0 +1,24 @@
+/*
+ * Orders scores by level number ascending, returning the difference of the two level numbers.
+ */
+using System.Collections.Generic;
+
+namespace spherequest.common.scoreboard
+{
+    public class ScoreComparer: IComparer<Score>
+    {
+        public ScoreComparer()
+        {
+        }
+
+        public int Compare(Score x, Score y)
+        {
+            int ret = x.LevelNumber - y.LevelNumber;
+            return ret;
+        }
+
+
+
+
+    }
+}

@@ -1,0 +1,7 @@
+using spherequest.common.events;
+
+namespace spherequest.common.sound {
+	public interface ISoundEventTarget : IPlayerEventTarget {
+		void levelStart();
+	}
+}

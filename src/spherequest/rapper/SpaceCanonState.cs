@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace spherequest.rapper {
+	public enum SpaceCanonState
+	{
+		READY,
+		STARTED,
+		FINISHED
+	}
+}

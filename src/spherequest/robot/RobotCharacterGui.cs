@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace spherequest.robot {
+	public class RobotCharacterGui : MonoBehaviour {
+	}
+}
