@@ -165,7 +165,7 @@ namespace spherequest.common
 
             gameStateType = GameStateType.INIT;
 
-            inputDeviceController = new PhoneController();
+            inputDeviceController = Application.isMobilePlatform ? new PhoneController() : new KeyboardController();
 
             scoreboard = new ScoreBoard();
             // Saved so that unpausing returns to this scale rather than a fixed 1.
@@ -270,8 +270,9 @@ namespace spherequest.common
             string mssg = "Character " + selectedCharacterType + " failed level " + level.LevelNumber + " after " + time + " seconds!";            
             
             // A failure does not record a score. It only reads the stored time for this character
-            // and level so the result screen can show it.
-            float highScore = scoreboard.getScore(selectedCharacterType, level.LevelNumber).Time;            
+            // and level so the result screen can show it, or 0 when the level has no result yet.
+            Score stored = scoreboard.getScore(selectedCharacterType, level.LevelNumber);
+            float highScore = stored == null ? 0 : stored.Time;
             // Zero stars tells the result screen that the level was failed.
             level.OnScoreCalculated(0, time, highScore);
         }

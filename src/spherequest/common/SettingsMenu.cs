@@ -24,6 +24,11 @@ namespace spherequest.common
 			soundVolumeSlider.value = this.settings.soundVolume;
 			controlsToggle.isOn = this.settings.controlsToggled;
 			devModeToggle.isOn = this.settings.devModeToggled;
+
+			this.musicVolume = this.settings.musicVolume;
+			this.soundVolume = this.settings.soundVolume;
+			this.controlsToggled = this.settings.controlsToggled;
+			this.devModeToggled = this.settings.devModeToggled;
 		}
 		
 		public void onMusicVolumeChanged(){

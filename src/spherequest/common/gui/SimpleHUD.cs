@@ -4,7 +4,6 @@ using spherequest.common.events;
 using spherequest.common.level;
 using spherequest.common.level.character;
 using spherequest.common.input;
-using spherequest.common.level.electron;
 
 
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using spherequest.common.events;
 using spherequest.common.level.character.animation;
-using spherequest.common.level.electron;
 using spherequest.common.physics;
 using spherequest.common.input;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using spherequest.common.events;
-using spherequest.common.events.eventmessages.playerevents;
 
 namespace spherequest.common.level.character.animation
 {

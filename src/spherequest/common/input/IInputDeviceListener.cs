@@ -1,0 +1,4 @@
+namespace spherequest.common.input {
+	public interface IInputDeviceListener {
+	}
+}
