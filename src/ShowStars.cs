@@ -55,9 +55,8 @@ public class ShowStars : MonoBehaviour {
 		}
 
 		setButtonText (caption);
-		setInaccessible(isAccessible);
-
 		Button.color = isStory? colourStory: colourLevel;
+		setInaccessible(isAccessible);
 
 
 		setStory (isStory);
