@@ -82,7 +82,6 @@ public class PhoneControllerButtonAdapter : MonoBehaviour {
 
 	public void onBreakBtnTouched(string arg) {
 		breakDown = true;
-		phaseRight = TouchPhase.Began;
 	}
 
 	public void onBreakBtnReleased(string arg) {

@@ -56,10 +56,10 @@ public class ShowStars : MonoBehaviour {
 
 		setButtonText (caption);
 		Button.color = isStory? colourStory: colourLevel;
-		setInaccessible(isAccessible);
 
 
 		setStory (isStory);
+		setInaccessible(isAccessible);
 		setLevel (level);
 
 	}

@@ -74,7 +74,8 @@ public class HudTest : GameTest
         protected override void Awake()
         {
             base.Awake();
-            controllerGUI = Add<ControllerGUI>();
+            // On the boot object, which comes first, so that the GUI starts before the level.
+            controllerGUI = GameMain.Instance.gameObject.AddComponent<ControllerGUI>();
             controllerGUI.activeLevel = this;
             controllerGUI.touchInfo = Add<Text>();
             controllerGUI.eventInfo = Add<Text>();

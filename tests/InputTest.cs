@@ -78,10 +78,12 @@ public class InputTest : GameTest
         Frame();
         adapter.onLeftJumpBtnReleased("");
         adapter.onRightJumpBtnReleased("");
-        adapter.onStafeLeftBtnTouched("");
+        adapter.onStafeRightBtnTouched("");
         Frame(2);
-        adapter.onStrafeLeftBtnReleased("");
+        adapter.onBreakBtnTouched("");
+        Frame();
+        adapter.onStrafeRightBtnReleased("");
         adapter.onBreakBtnReleased("");
-        Assert.Equal(new[] { ActionButtonType.JUMP, ActionButtonType.DUCK, ActionButtonType.STRAFE_LEFT, ActionButtonType.WALK }, recorder.events);
+        Assert.Equal(new[] { ActionButtonType.JUMP, ActionButtonType.DUCK, ActionButtonType.STRAFE_RIGHT, ActionButtonType.STRAFE_RIGHT, ActionButtonType.BREAK, ActionButtonType.WALK }, recorder.events);
     }
 }

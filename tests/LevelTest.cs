@@ -72,6 +72,7 @@ public class LevelTest : GameTest
         Engine.Press(KeyCode.Escape);
         Frame();
         Assert.True(Time.timeScale == 1 && !level.IsPaused && !player.IsPaused);
+        Assert.True(!canvas.enabled && level.pauseMenu.touchZones.activeSelf);
 
         game.togglePause();
         level.pauseMenu.onButtonRetry();

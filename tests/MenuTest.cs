@@ -120,6 +120,7 @@ public class MenuTest : GameTest, IDisposable
         Assert.True(Open(two) && Open(three) && Open(rapper));
         Assert.False(Open(four));
         Assert.Equal(four.colourInactive, four.Button.color);
+        Assert.Equal(0f, four.emptyStarsBar.fillAmount);
         Assert.Equal(0.66f, two.filledStarsBar.fillAmount);
         Assert.Equal("Level 2", two.Button.GetComponentsInChildren<Text>()[0].text);
         Assert.False(story.filledStarsBar.gameObject.activeSelf || story.emptyStarsBar.gameObject.activeSelf);

@@ -77,6 +77,10 @@ public class RapperTest : GameTest
         Engine.Trigger(level.player.gameObject, area.gameObject, ContactPhase.Stay);
         Frame();
         Assert.Equal("You failed!", level.levelFinishedMenu.title.text);
+        level.levelFinishedMenu.gameObject.SetActive(false);
+        Engine.Trigger(level.player.gameObject, area.gameObject, ContactPhase.Stay);
+        Frame();
+        Assert.False(level.levelFinishedMenu.gameObject.activeSelf);
     }
 
     [Fact]
@@ -90,6 +94,7 @@ public class RapperTest : GameTest
         canon.TimeToFire(1);
         Frame(20);
         Assert.Equal(SpaceCanonState.STARTED, canon.State);
+        Assert.InRange(canon.voidZone.progressObject.localScale.x, 2.1f, 2.3f);
         Frame(10);
         Assert.Equal(SpaceCanonState.FINISHED, canon.State);
         Frame(40);
@@ -116,6 +121,7 @@ public class RapperTest : GameTest
         canon.voidZone = Add<VoidZone>();
         canon.voidZone.canon = canon;
         canon.voidZone.warningObject = new GameObject("warning").transform;
+        canon.voidZone.warningObject.localScale = new Vector3(2.5f, 1, 2.5f);
         canon.voidZone.progressObject = new GameObject("progress").transform;
         return canon;
     }

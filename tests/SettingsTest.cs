@@ -31,8 +31,11 @@ public class SettingsTest : GameTest
         Assert.Equal(0.4f, game.GetComponents<AudioSource>()[0].volume);
 
         menu.onNavigateBack();
+        menu.devModeToggle.isOn = true;
+        menu.onDevModeToggled();
         Frame();
         Assert.True(menu == null && Application.loadedLevelName == "GameMenu");
+        Assert.True(new SettingsPersistence().load().devModeToggled);
 
         File.WriteAllText(file, "not json");
         Assert.Equal(JsonUtility.ToJson(new Settings()), JsonUtility.ToJson(new SettingsPersistence().load()));

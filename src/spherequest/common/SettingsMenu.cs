@@ -20,15 +20,15 @@ namespace spherequest.common
 		public void Start () {
 			this.settings = GameMain.Instance.GameSettings;
 
-			musicVolumeSlider.value = this.settings.musicVolume;
-			soundVolumeSlider.value = this.settings.soundVolume;
-			controlsToggle.isOn = this.settings.controlsToggled;
-			devModeToggle.isOn = this.settings.devModeToggled;
-
 			this.musicVolume = this.settings.musicVolume;
 			this.soundVolume = this.settings.soundVolume;
 			this.controlsToggled = this.settings.controlsToggled;
 			this.devModeToggled = this.settings.devModeToggled;
+
+			musicVolumeSlider.value = this.settings.musicVolume;
+			soundVolumeSlider.value = this.settings.soundVolume;
+			controlsToggle.isOn = this.settings.controlsToggled;
+			devModeToggle.isOn = this.settings.devModeToggled;
 		}
 		
 		public void onMusicVolumeChanged(){
@@ -64,7 +64,7 @@ namespace spherequest.common
 			GameMain.Instance.GameSettings = this.settings;
 			}
 
-		void onDestroy(){
+		void OnDestroy(){
 			this.Save ();
 		}
 

@@ -17,7 +17,10 @@ namespace spherequest.rapper {
 				// Fire if time to fire
 				c.TimeToFire(level.ElapsedTime);
 				if(c.PlayerCatched) {
+					// One catch ends the level: no canon is checked again.
+					enabled = false;
 					GameMain.Instance.onLevelFailed(level);
+					return;
 				}
 			}
 		}

@@ -29,7 +29,7 @@ namespace spherequest.rapper {
 			}
 			
 			if(!isFinished) {
-				addValue += scaleAdd/Time.deltaTime;
+				addValue += scaleAdd * Time.deltaTime * 1000;
 				
 				if(addValue >= 0.1f && !addedValue) {						
 					// add scale

@@ -1,7 +1,8 @@
 /*
  * Runs one level: it hands the input controller to the player and the touch GUI, counts the
- * level's time while it runs, pauses and resumes everything registered with it, and shows the
- * pause and result menus. Awake makes it GameMain's active level.
+ * level's time while it runs, pauses and resumes everything registered with it, shows the pause
+ * menu and closes it on resume, and shows the result menu. Awake makes it GameMain's active level
+ * and takes the input controller and level number from GameMain, before any Start reads them.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -60,11 +61,11 @@ namespace spherequest.common.level {
 
 		protected virtual void Awake() {
 			GameMain.Instance.ActiveLevel = this;
+			levelNumber = GameMain.Instance.ActiveLevelNumber;
+			inputController = (AbstractInputDeviceController)GameMain.Instance.InputDeviceController;
 		}
 
 		protected virtual void Start() {
-			levelNumber = GameMain.Instance.ActiveLevelNumber;
-			inputController = (AbstractInputDeviceController)GameMain.Instance.InputDeviceController;
 			inputController.AddListener((IInputDeviceAccelerationListener)player);
 			inputController.AddListener((IInputDeviceActionButtonListener)player);
 			AddPausableObject(player);
@@ -114,6 +115,8 @@ namespace spherequest.common.level {
 			foreach (IPausableObject pausable in pausableObjects) {
 				pausable.Resume();
 			}
+			pauseMenu.GetComponent<Canvas>().enabled = false;
+			pauseMenu.touchZones.SetActive(true);
 		}
 
 		public void onLevelFinished() {
