@@ -48,7 +48,7 @@ public class MenuAnimationScript : MonoBehaviour {
 			return;
 		}
 		
-		bool elapsed = Time.time > this.start + this.durationSeconds;
+		bool elapsed = Time.time >= this.start + this.durationSeconds;
 		float currentFade;
 		if (elapsed) {
 			currentFade = 0.0f;

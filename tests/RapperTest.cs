@@ -84,7 +84,7 @@ public class RapperTest : GameTest
     }
 
     [Fact]
-    public void CanonCyclesThroughItsStatesAndHoldsWhilePaused()
+    public void CanonCyclesThroughItsStatesAndHoldsWhilePausedAndAfterAHitch()
     {
         SpaceCanon canon = Canon();
         canon.intervalTime = 3;
@@ -110,6 +110,12 @@ public class RapperTest : GameTest
         canon.Resume();
         Frame();
         Assert.Equal(SpaceCanonState.FINISHED, canon.State);
+        Frame(80);
+        canon.TimeToFire(7);
+        Assert.Equal(SpaceCanonState.STARTED, canon.State);
+        Frame(1, 2);
+        Frame();
+        Assert.Equal(SpaceCanonState.READY, canon.State);
     }
 
     private static SpaceCanon Canon()

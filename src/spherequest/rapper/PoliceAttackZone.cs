@@ -22,11 +22,7 @@ namespace spherequest.rapper {
 
 		private void OnCollisionExit(Collision col) {
 			if(col.gameObject.tag.Equals(GameTags.TAG_PLAYER)) {
-				RapperCharacter rapper = col.gameObject.GetComponent<RapperCharacter>();
-
-				if(rapper == null || !rapper.isKamikazeMode) {
-					police.attack(null);
-				}
+				police.attack(null);
 			}
 		}
 	}

@@ -56,7 +56,7 @@ namespace spherequest.rapper {
 		}
 
 		public void OnTriggerExit(Collider col) {
-			if(col.gameObject.tag.Equals(GameTags.TAG_POLICE_ATTACK_ZONE) && !isKamikazeMode) {
+			if(col.gameObject.tag.Equals(GameTags.TAG_POLICE_ATTACK_ZONE)) {
 				col.GetComponent<PoliceAttackZone>().Police.attack(null);
 			}
 		}

@@ -54,10 +54,8 @@ namespace spherequest.rapper {
 			}
 
 			if(state == SpaceCanonState.STARTED) {
-				if(Time.time < startTime + startToFinishTime + stayAliveAfterFinish) {
-					if(Time.time > startTime + startToFinishTime) {
-						state = SpaceCanonState.FINISHED;
-					}
+				if(Time.time > startTime + startToFinishTime) {
+					state = SpaceCanonState.FINISHED;
 				}
 			} else {
 				if(state == SpaceCanonState.FINISHED) {

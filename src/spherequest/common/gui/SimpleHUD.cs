@@ -47,7 +47,7 @@ namespace spherequest.common.gui {
 			}
 
 
-			electronImage.enabled = GameMain.Instance.selectedCharacterType == CharacterType.ROBOT;
+			electronImage.enabled = GameMain.Instance != null && GameMain.Instance.selectedCharacterType == CharacterType.ROBOT;
 			electronImage.color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 
 		}

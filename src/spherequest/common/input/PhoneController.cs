@@ -44,7 +44,7 @@ namespace spherequest.common.input {
 		public override void Update () {
 		
 			
-			float x = Mathf.Clamp(Input.acceleration.x * ACC_SENSITIVITY_HOR, ACC_MIN_VALUE, ACC_MAX_VALUE) * -1f;
+			float x = Mathf.Clamp((Input.acceleration.x - zeroAcceleration.x) * ACC_SENSITIVITY_HOR, ACC_MIN_VALUE, ACC_MAX_VALUE) * -1f;
 			
 			/*for the accelerometer: not recognising to small movements */
 			if (Mathf.Abs(x) >= MINIMUM_ACCELERATION) {

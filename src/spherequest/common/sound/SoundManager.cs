@@ -68,14 +68,14 @@ namespace spherequest.common.sound
 			if (mode == Mode.LEVEL) {
 				return;
 			}
-			// The mode is set before Start is called below. Start calls back into levelStart or
-			// menuStart, and the early return on a matching mode stops the recursion.
-			mode = Mode.LEVEL;
+			// The mode is set after Start is called below. Start calls back into levelStart or
+			// menuStart after it has set the sources, and the caller's mode is the one that stays.
 
 			// HACK ensure everything is initialized properly
 			if (musicSource == null) {
 				Start ();
 			}
+			mode = Mode.LEVEL;
 
 			musicSource.clip = levelBackgroundMusic;
 			musicSource.loop = true;
@@ -87,12 +87,12 @@ namespace spherequest.common.sound
 			if (mode == Mode.MENU) {
 				return;
 			}
-			mode = Mode.MENU;
 
 			// HACK ensure everything is initialized properly
 			if (musicSource == null) {
 				Start ();
 			}
+			mode = Mode.MENU;
 			
 			musicSource.clip = menuBackgroundMusic;
 			musicSource.loop = true;
