@@ -21,11 +21,11 @@ namespace spherequest.rapper {
 		/// <summary>
 		/// initial button count, restored when kamikaze mode ends
 		/// </summary>
-		private int initialCuttonCount;
+		private int initialButtonCount;
 
 		public override void Start() {
 			base.Start();
-			initialCuttonCount = buttonCounter;
+			initialButtonCount = buttonCounter;
 		}
 
 		public void OnTriggerEnter(Collider col) {
@@ -70,7 +70,7 @@ namespace spherequest.rapper {
 		
 		private void exitKamikazeMode() {
 			isKamikazeMode = false;
-			buttonCounter = initialCuttonCount;
+			buttonCounter = initialButtonCount;
 			if(kamikazePartikel != null){
 				kamikazePartikel.Stop();
 			}

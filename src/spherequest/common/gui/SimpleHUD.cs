@@ -53,10 +53,10 @@ namespace spherequest.common.gui {
 		}
 		
 		public static string timeString (float elapsedTime) {
-			int miliSeconds = (int) (elapsedTime * 100) % 100;				// 0 - 99 (1 of 100 Seconds)
+			int hundredths = (int) (elapsedTime * 100) % 100;				// 0 - 99 (1 of 100 Seconds)
 			int seconds = (int) elapsedTime % 60;
 			int minutes = (int)elapsedTime / 60;
-			return toDualDigitString(minutes) + ":" + toDualDigitString(seconds) + "." + toDualDigitString(miliSeconds);
+			return toDualDigitString(minutes) + ":" + toDualDigitString(seconds) + "." + toDualDigitString(hundredths);
 		}
 		
 		private static string toDualDigitString (int number) {
