@@ -86,13 +86,11 @@ namespace spherequest.robot {
 		}
 		
 		public void Reset() {
-			ElectronArea oldArea = area;
-			
-			oldArea.gameObject.SetActive(true);
+			area.gameObject.SetActive(true);
 
 			transform.position = this.area.transform.position;
 
-			oldArea.Electron = this;
+			area.Electron = this;
 
 			state = ElectronState.FREE;
 			this.gameObject.SetActive(true);

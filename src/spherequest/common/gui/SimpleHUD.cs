@@ -76,12 +76,6 @@ namespace spherequest.common.gui {
 			DefaultFont.alignment = TextAnchor.UpperRight;
 			DefaultFont.fontSize = 20;
 			
-			// Kram rechts oben
-			float textWidth = 100;
-			float textHeight = DefaultFont.fontSize;
-			float x = Screen.width - textWidth - BORDER_RIGHT;
-			float y = textHeight + BORDER_TOP_BOTTOM;
-			
 			// TEXT anzeigen
 			textTime.text = timeString();
 			
@@ -95,10 +89,8 @@ namespace spherequest.common.gui {
 		}
 
 		private int frameRate () {
-			double deltaTime_ = Time.deltaTime;
-			double fps_ = (1/deltaTime_);
 			if (Time.frameCount % 10 == 0) {
-				currentRate = (int)fps_;
+				currentRate = (int)(1.0 / Time.deltaTime);
 			}
 			return currentRate;
 		}

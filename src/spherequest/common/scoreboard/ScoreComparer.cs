@@ -13,8 +13,7 @@ namespace spherequest.common.scoreboard
 
         public int Compare(Score x, Score y)
         {
-            int ret = x.LevelNumber - y.LevelNumber;
-            return ret;
+            return x.LevelNumber - y.LevelNumber;
         }
 
 
