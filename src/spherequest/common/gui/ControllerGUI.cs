@@ -99,11 +99,11 @@ namespace spherequest.common.gui
             {
                 // Zones are either opaque white or fully transparent. Hidden zones keep their
                 // objects and only lose their colour.
-                color = new Color(1, 1, 1, 1);
+                color = Color.white;
             }
             else
             {
-                color = new Color(0, 0, 0, 0);
+                color = Color.clear;
             }
 
             upperLeft.color = color;

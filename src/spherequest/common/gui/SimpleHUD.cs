@@ -96,7 +96,7 @@ namespace spherequest.common.gui {
 		}
 
 		public void onElectronCollected() {
-			electronImage.color =  new Color(1, 1, 1, 1);
+			electronImage.color =  Color.white;
 		}
 
 		public void onElectronReleased() {

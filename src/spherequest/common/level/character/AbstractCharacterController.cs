@@ -42,7 +42,7 @@ namespace spherequest.common.level.character {
 		 * calculates the direction to the left, right with left as positive and right as negative
 		 */
 		protected virtual Vector3 calculateDirectionVector () {
-			Vector3 directionVector = new Vector3(0, 0, 0);
+			Vector3 directionVector = Vector3.zero;
 
 			directionVector += Vector3.left * turningFactor;
 
