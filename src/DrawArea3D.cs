@@ -15,7 +15,7 @@ public class DrawArea3D : DrawArea
 
 	public override Vector3 Point (Vector3 p)
 	{
-		return matrix.MultiplyPoint3x4 (Vector3.Scale (new Vector3 ((p.x - canvasMin.x) / (canvasMax.x - canvasMin.x), (p.y - canvasMin.y) / (canvasMax.y - canvasMin.y), p.z), max - min) + min);
+		return matrix.MultiplyPoint3x4 (base.Point (p));
 	}
 
 }
